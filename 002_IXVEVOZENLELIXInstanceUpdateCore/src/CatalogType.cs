@@ -1,0 +1,8 @@
+namespace IXVEVO.ZENLELIX.InstanceUpdateCore
+{
+    public enum CatalogType
+    {
+        local = 0,
+        hpuWeb = 1,
+    }
+}

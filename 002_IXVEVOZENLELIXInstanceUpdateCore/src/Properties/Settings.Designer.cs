@@ -1,0 +1,2 @@
+namespace IXVEVO.ZENLELIX.InstanceUpdateCore.Properties {
+}
