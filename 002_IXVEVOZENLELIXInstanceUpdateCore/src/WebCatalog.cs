@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 namespace IXVEVO.ZENLELIX.InstanceUpdateCore
 {
     [Export("WebCatalog", typeof(ICatalog))]
-    public class WebCatalog : IWebCatalog
+    public class WebCatalog : ICatalog
     {
         private static readonly NLog.Logger m_logger =
             NLog.LogManager.GetLogger("InstanceUpdate.WebCatalog");
