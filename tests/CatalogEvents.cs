@@ -52,11 +52,16 @@ namespace IXVEVO.ZENLELIX.Tests
         /// <summary>An http address on this machine where nothing listens.</summary>
         public static string ClosedAddress()
         {
+            return "http://127.0.0.1:" + FreePort() + "/";
+        }
+
+        public static int FreePort()
+        {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            return "http://127.0.0.1:" + port + "/";
+            return port;
         }
     }
 }

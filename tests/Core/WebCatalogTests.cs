@@ -1,0 +1,130 @@
+using System.IO;
+using System.Linq;
+using IXVEVO.ZENLELIX.InstanceUpdateCore;
+using Xunit;
+
+namespace IXVEVO.ZENLELIX.Tests.Core
+{
+    public class WebCatalogTests
+    {
+        public WebCatalogTests()
+        {
+            Media.Prepare();
+        }
+
+        static long PackageLength => new FileInfo(Path.Combine(Media.Repository, "media", "installer.exe")).Length;
+
+        [Fact]
+        public void UpdateCheckChoosesTheWebPackageOnlyWhenItIsNewer()
+        {
+            using (var web = new WebServiceRun())
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                Assert.Equal(CatalogType.hpuWeb, events.Type);
+                Assert.Equal("1.1.0.0", events.Product.Version);
+                Assert.Equal((ulong)PackageLength, events.Product.PackageSize);
+            }
+            using (var web = new WebServiceRun(WebServiceRun.TestData("current.xml")))
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                Assert.Equal(CatalogType.local, events.Type);
+                Assert.Null(events.Product.PackageSize);
+            }
+        }
+
+        [Fact]
+        public void WebCatalogPicksTheNewestPackageOfThisProductAndReusesADownloadedOne()
+        {
+            using (var web = new WebServiceRun(WebServiceRun.TestData("several.xml")))
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                Assert.Equal(CatalogType.hpuWeb, events.Type);
+                Assert.Equal("1.2.0.0", events.Product.Version);
+                Assert.Contains("/packages/5002/", events.Manager.Catalog.DownloadPackagePath);
+
+                File.Copy(Media.Installer, events.Manager.Catalog.InstallPackagePath);
+                var again = web.Compose();
+                again.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", again.Next());
+                Assert.Equal("1.2.0.0", again.Product.Version);
+                Assert.Null(again.Product.PackageSize);
+                Assert.Null(again.Manager.Catalog.DownloadPackagePath);
+            }
+        }
+
+        [Fact]
+        public void DownloadWritesThePackageWithProgress()
+        {
+            using (var web = new WebServiceRun())
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                events.Manager.DownloadPackage();
+                Assert.Equal("DownloadPackageComplete", events.Next());
+                Assert.Equal(100, events.Progress.Last());
+                Assert.Equal(File.ReadAllBytes(Media.Installer), File.ReadAllBytes(events.Manager.Catalog.InstallPackagePath));
+            }
+        }
+
+        [Fact]
+        public void DownloadFailsWhenThePackageUrlDoesNotAnswer()
+        {
+            var web = new WebServiceRun();
+            var events = web.Compose();
+            events.Manager.Initialize(false);
+            Assert.Equal("InitializeComplete", events.Next());
+            web.Dispose();
+            events.Manager.DownloadPackage();
+            Assert.Equal("DownloadPackageFailure", events.Next());
+        }
+
+        [Fact]
+        public void CancelDuringTheDownloadEndsIt()
+        {
+            using (var web = new WebServiceRun(WebServiceRun.TestData("slow.xml")))
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                events.Manager.DownloadPackage();
+                while (events.Progress.Count == 0)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+                events.Manager.CancelDownloadPackage();
+                Assert.Equal("DownloadPackageCancelComplete", events.Next());
+            }
+        }
+
+        [Fact]
+        public void CancelInitializeReportsItsEnd()
+        {
+            using (var web = new WebServiceRun())
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                events.Manager.CancelInitialize();
+                Assert.Equal("InitializeCancelComplete", events.Next());
+            }
+        }
+
+        [Fact]
+        public void InitializeFailsWhenNeitherCatalogKnowsTheProduct()
+        {
+            File.Delete(Media.InstallerConfig);
+            using (var web = new WebServiceRun())
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeFailure", events.Next());
+            }
+        }
+    }
+}
