@@ -68,7 +68,7 @@ namespace IXVEVO.ZENLELIX.Tests.Core
                 Assert.Equal("InitializeComplete", events.Next());
                 events.Manager.DownloadPackage();
                 Assert.Equal("DownloadPackageComplete", events.Next());
-                Assert.Equal(100, events.Progress.Last());
+                Wait.Until(() => { lock (events.Progress) return events.Progress.Contains(100); }, "progress to the end");
                 Assert.Equal(File.ReadAllBytes(Media.Installer), File.ReadAllBytes(events.Manager.Catalog.InstallPackagePath));
             }
         }
@@ -94,10 +94,7 @@ namespace IXVEVO.ZENLELIX.Tests.Core
                 events.Manager.Initialize(false);
                 Assert.Equal("InitializeComplete", events.Next());
                 events.Manager.DownloadPackage();
-                while (events.Progress.Count == 0)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
+                Wait.Until(() => { lock (events.Progress) return events.Progress.Count > 0; }, "download under way");
                 events.Manager.CancelDownloadPackage();
                 Assert.Equal("DownloadPackageCancelComplete", events.Next());
             }

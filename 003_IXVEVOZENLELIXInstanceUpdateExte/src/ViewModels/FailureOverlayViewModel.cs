@@ -6,11 +6,11 @@ using IXVEVO.ZENLELIX.Contracts;
 using IXVEVO.ZENLELIX.InstanceUpdateExtension.Interfaces;
 using IXVEVO.ZENLELIX.InstanceUpdateExtension.Messages;
 using IXVEVO.ZENLELIX.Localization.Resources;
-using IXVEVO.ZENLELIX.Utilities;
 
 using System.ComponentModel.Composition;
 
 using NLog;
+using LogManager = NLog.LogManager;
 namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
 {
 	[ExtensionScreen(TypeofExtension = ScreenType.InstanceUpdateExtensionOverlay)]

@@ -9,6 +9,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
     using Localization;
     using Messages;
     using NLog;
+    using LogManager = NLog.LogManager;
     using Resources.Languages;
     using System;
     using System.Collections.ObjectModel;
@@ -405,7 +406,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
             m_catalogManager.Initialize(false);
             IsCheckingForUpdates = true;
             // Shows the download screen while the check runs. IsCheckingForUpdates later decides
-            // how a web catalog result is read.
+            // how a local catalog result is read.
             CurrentView = Items.FirstOrDefault(s => s.DisplayName.Equals("DownloadViewModel"));
         }
 
@@ -698,7 +699,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         /// </summary>
         private void LaunchWoobeUrl()
         {
-            // Set before Initialize, so the web catalog result and the later shell-state messages
+            // Set before Initialize, so the local catalog result and the later shell-state messages
             // are handled as part of the website launch.
             _launchingWoobeUrl = true;
             m_catalogManager.Initialize(true);         
@@ -849,7 +850,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 return;
             }
 
-            if (args.Value2 == CatalogType.Local)
+            if (args.Value2 == CatalogType.hpuWeb)
             {
                 string version = args.Value.Version;
                 ulong? packageSize = args.Value.PackageSize;
@@ -872,12 +873,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 }
                 
                 // Runs for both branches above, so the update-available overlay and the UpdateInfo
-                // message are always published for a local catalog.
+                // message are always published for a web catalog.
                 UpdateFound(version, size);
             }
-            else if (args.Value2 == CatalogType.Web)
+            else if (args.Value2 == CatalogType.local)
             {
-                // A web catalog result means different things depending on the flow. While a
+                // A local catalog result means different things depending on the flow. While a
                 // welcome-site launch is pending it only supplies the URL.
                 if (_launchingWoobeUrl)
                 {                   

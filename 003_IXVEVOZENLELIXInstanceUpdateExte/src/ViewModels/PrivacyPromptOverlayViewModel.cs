@@ -8,11 +8,11 @@ using IXVEVO.ZENLELIX.Contracts.Messages;
 using IXVEVO.ZENLELIX.InstanceUpdateExtension.Interfaces;
 using IXVEVO.ZENLELIX.InstanceUpdateExtension.Messages;
 using IXVEVO.ZENLELIX.Localization.Resources;
-using IXVEVO.ZENLELIX.Utilities;
 
 using System.ComponentModel.Composition;
 
 using NLog;
+using LogManager = NLog.LogManager;
 namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
 {
 	/// <summary>A version of the welcome screen to be used with the RalviRa overlay</summary>

@@ -8,5 +8,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.Views
     /// </summary>
     public partial class DownloadView : UserControl
     {
+        public DownloadView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -9,5 +9,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.Views
     /// </summary>
     public partial class FailureOverlayView : UserControl
     {
+        public FailureOverlayView()
+        {
+            InitializeComponent();
+        }
     }
 }

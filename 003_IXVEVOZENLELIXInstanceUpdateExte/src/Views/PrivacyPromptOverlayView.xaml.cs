@@ -8,5 +8,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.Views
     /// </summary>
     public partial class PrivacyPromptOverlayView : UserControl
     {
+        public PrivacyPromptOverlayView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -18,10 +18,5 @@ namespace IXVEVO.ZENLELIX.Localization.Resources
                 return resourceMan;
             }
         }
-
-        public static string strTitle
-        {
-            get { return ResourceManager.GetString("strTitle"); }
-        }
     }
 }

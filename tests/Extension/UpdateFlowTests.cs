@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.IO;
+using IXVEVO.ZENLELIX.InstanceUpdateCore;
+using IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels;
+using Xunit;
+
+namespace IXVEVO.ZENLELIX.Tests.Extension
+{
+    public class UpdateFlowTests
+    {
+        public UpdateFlowTests()
+        {
+            Media.Prepare();
+        }
+
+        [Fact]
+        public void UpdateCheckOffersTheNewerWebPackageWithItsVersionAndSize()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "iu-big-package");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "installer.exe"), new byte[1572864]);
+            var data = Path.Combine(folder, "catalog.xml");
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(Media.Repository, "stubs", "webservices", "catalog.xml"))
+                .Replace("../../media/installer.exe", Path.Combine(folder, "installer.exe")));
+            using (var web = new WebServiceRun(data))
+            {
+                var run = new ExtensionRun(web.Server.BaseUrl);
+                Assert.Equal("PrivacyPromptOverlayViewModel", run.Overlay);
+                run.Screen<PrivacyPromptOverlayViewModel>().UserAgree();
+                Wait.Until(() => run.Overlay == "UpdateAvailableOverlayViewModel", "update offered");
+                var offer = run.Screen<UpdateAvailableOverlayViewModel>();
+                Assert.Equal("1.1.0.0", offer.Version);
+                Assert.Equal(1.5, offer.PackageSize);
+                Assert.True(run.Extension.IsOverlayViewVisible);
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckWithNothingNewerShowsUpToDate()
+        {
+            using (var web = new WebServiceRun(WebServiceRun.TestData("current.xml")))
+            {
+                var run = new ExtensionRun(web.Server.BaseUrl);
+                run.Screen<PrivacyPromptOverlayViewModel>().UserAgree();
+                Wait.Until(() => run.Overlay == "NoUpdateAvailableOverlayViewModel", "up to date");
+            }
+        }
+
+        [Fact]
+        public void AgreeingToTheUpdateDownloadsItWithProgressThenInstalls()
+        {
+            using (var web = new WebServiceRun())
+            {
+                var run = new ExtensionRun(web.Server.BaseUrl);
+                run.Screen<PrivacyPromptOverlayViewModel>().UserAgree();
+                Wait.Until(() => run.Overlay == "UpdateAvailableOverlayViewModel", "update offered");
+                var download = run.Screen<DownloadViewModel>();
+                var progress = new List<int>();
+                download.PropertyChanged += (s, e) => { lock (progress) progress.Add(download.Progress); };
+                run.Screen<UpdateAvailableOverlayViewModel>().UserAgree();
+                Assert.True(run.Installing.Wait(45000), "never installed");
+                Wait.Until(() => { lock (progress) return progress.Contains(100); }, "progress shown to the end");
+                Assert.Equal(File.ReadAllBytes(Media.Installer), File.ReadAllBytes(run.Manager.Catalog.InstallPackagePath));
+            }
+        }
+
+        [Fact]
+        public void DecliningTheUpdateCheckInstallsFromTheMediaWithoutTheWeb()
+        {
+            var run = new ExtensionRun(CatalogEvents.ClosedAddress());
+            run.Screen<PrivacyPromptOverlayViewModel>().UserDisagree();
+            Assert.True(run.Installing.Wait(45000), "never installed");
+            Assert.Equal(Media.Installer, run.Manager.Catalog.InstallPackagePath);
+            Assert.Null(run.Manager.Catalog.DownloadPackagePath);
+            Assert.False(run.Extension.IsOverlayViewVisible);
+        }
+    }
+}
