@@ -30,7 +30,6 @@ namespace IXVEVO.ZENLELIX.Tests
         readonly int m_thread = Thread.CurrentThread.ManagedThreadId;
 
         public readonly EventAggregator Events = new EventAggregator();
-        public readonly CompositionContainer Container;
         public readonly CatalogManager Manager;
         public readonly InstanceUpdateExtensionViewModel Extension;
         public readonly List<ActivityMessage> Activities = new List<ActivityMessage>();
@@ -39,19 +38,19 @@ namespace IXVEVO.ZENLELIX.Tests
 
         public ExtensionRun(string internetCheckAddress)
         {
-            Container = new CompositionContainer(new AggregateCatalog(
+            var container = new CompositionContainer(new AggregateCatalog(
                 Composition.Catalog(typeof(IShell).Assembly),
                 new AssemblyCatalog(typeof(CatalogManager).Assembly),
                 Composition.Catalog(typeof(InstanceUpdateExtensionViewModel).Assembly),
                 new TypeCatalog(typeof(InstallSoftwareScreen))));
             var batch = new CompositionBatch();
             batch.AddExportedValue<IEventAggregator>(Events);
-            Container.Compose(batch);
-            Manager = (CatalogManager)Container.GetExportedValue<ICatalogManager>();
+            container.Compose(batch);
+            Manager = (CatalogManager)container.GetExportedValue<ICatalogManager>();
             Manager.InternetCheckAddress = internetCheckAddress;
             Events.Subscribe(this);
 
-            Extension = (InstanceUpdateExtensionViewModel)Container.GetExportedValues<IExtension>().Single();
+            Extension = (InstanceUpdateExtensionViewModel)container.GetExportedValues<IExtension>().Single();
             Extension.PropertyChanged += (s, e) =>
             {
                 // Installing reads the WPF App, which cannot load here, and the exception would

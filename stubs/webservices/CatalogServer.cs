@@ -14,7 +14,7 @@ using System.Xml.Serialization;
 namespace WebServices
 {
     /// <summary>
-    /// Answers SOAP posts to either service from the data file, read anew for each request, serves
+    /// Answers SOAP posts to either service from the data file, read once at the start, serves
     /// the package files under /packages/CONTENTID/, and answers any other GET with 200.
     /// </summary>
     public sealed class CatalogServer : IDisposable
@@ -25,11 +25,13 @@ namespace WebServices
         const string Base64Alphabet = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/";
 
         readonly HttpListener m_listener = new HttpListener();
+        readonly CatalogData m_data;
 
         public CatalogServer(int port, string dataFile)
         {
             BaseUrl = "http://127.0.0.1:" + port + "/";
             DataFile = dataFile;
+            m_data = CatalogData.Load(dataFile);
             m_listener.Prefixes.Add(BaseUrl);
             m_listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();
@@ -37,7 +39,7 @@ namespace WebServices
 
         public string BaseUrl { get; }
 
-        public string DataFile { get; set; }
+        public string DataFile { get; }
 
         public void Dispose()
         {
@@ -65,15 +67,14 @@ namespace WebServices
         {
             try
             {
-                var data = CatalogData.Load(DataFile);
                 var path = context.Request.Url.AbsolutePath;
                 if (context.Request.HttpMethod == "POST")
                 {
-                    AnswerSoap(context, data);
+                    AnswerSoap(context, m_data);
                 }
                 else if (path.StartsWith("/packages/"))
                 {
-                    ServePackage(context.Response, data, int.Parse(path.Split('/')[2]));
+                    ServePackage(context.Response, m_data, int.Parse(path.Split('/')[2]));
                 }
                 else
                 {
