@@ -1,6 +1,8 @@
-// Stand-in for Caliburn.Micro 1.x (not served here): the event aggregator.
+// Stand-in for Caliburn.Micro 1.x (not served here): the event aggregator and the UI thread.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Threading;
 
 namespace Caliburn.Micro
 {
@@ -23,8 +25,39 @@ namespace Caliburn.Micro
     }
 
     /// <summary>
-    /// Delivers each published message, on the publishing thread, to every subscriber that
-    /// handles the message's type. Subscribing an instance again changes nothing.
+    /// Runs work on the UI thread once the application's dispatcher is known; until then, as
+    /// where there is no application, on the calling thread.
+    /// </summary>
+    public static class Execute
+    {
+        static Action<Action> s_onUIThread = action => action();
+
+        /// <summary>Takes the calling thread's dispatcher, the application's, as the UI thread.</summary>
+        public static void InitializeWithDispatcher()
+        {
+            var dispatcher = Dispatcher.CurrentDispatcher;
+            s_onUIThread = action =>
+            {
+                if (dispatcher.CheckAccess())
+                {
+                    action();
+                }
+                else
+                {
+                    dispatcher.Invoke(action);
+                }
+            };
+        }
+
+        public static void OnUIThread(Action action)
+        {
+            s_onUIThread(action);
+        }
+    }
+
+    /// <summary>
+    /// Delivers each published message, on the UI thread, to every subscriber that handles the
+    /// message's type. Subscribing an instance again changes nothing.
     /// </summary>
     public class EventAggregator : IEventAggregator
     {
@@ -42,6 +75,11 @@ namespace Caliburn.Micro
         }
 
         public void Publish(object message)
+        {
+            Execute.OnUIThread(() => Deliver(message));
+        }
+
+        void Deliver(object message)
         {
             object[] subscribers;
             lock (m_subscribers)
