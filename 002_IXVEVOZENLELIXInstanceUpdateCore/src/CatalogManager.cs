@@ -43,7 +43,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             get { return m_catalog; } 
         }
 
-        public string InternetCheckAddress { private get; set; }
+        public string InternetCheckAddress { private get; set; } = System.Configuration.ConfigurationManager.AppSettings["InternetCheckAddress"];
 
         public event EventHandler<EventArgs<ProductSupportInfo, CatalogType>> InitializeCompleteEvent;
         public event EventHandler<EventArgs<ProductSupportInfo>> InitializeNoInternetFailureEvent;
@@ -119,7 +119,25 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                 }
 
                 ProductSupportInfo localProductInfo = m_localCatalog.ProductInformation;
-                ProductSupportInfo webProductInfo = m_webCatalog.ProductInformation;
+                ProductSupportInfo webProductInfo;
+                try
+                {
+                    webProductInfo = m_webCatalog.ProductInformation;
+                }
+                catch (Exception ex)
+                {
+                    m_logger.WarnException("Could not read the web catalog, using LocalCatalog.", ex);
+                    m_catalog = m_localCatalog;
+                    if (InitializeWebCatalogFailureEvent != null && !m_cancelInitializing)
+                    {
+                        InitializeWebCatalogFailureEvent(this, new EventArgs<ProductSupportInfo>(localProductInfo));
+                    }
+                    if (m_cancelInitializing == true)
+                    {
+                        m_evtInternalInitializeCancelComplete.Set();
+                    }
+                    return;
+                }
                 if (localProductInfo == null && webProductInfo == null)
                 {
                     m_logger.Warn("Could not retrieve neither the local and web catalog product information.");

@@ -89,6 +89,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                                 else
                                 {
                                     m_logger.Info("Reusing existing package for {0}", m_installerConfig.ProductName);
+                                    m_fileInfo = null;
                                 }
                             }
                             else

@@ -83,8 +83,10 @@ namespace WebServices
             }
             catch (Exception e)
             {
+                // A client that dropped the connection ends this answer only: once the headers
+                // are out, the status can no longer be set.
                 Console.Error.WriteLine(e);
-                context.Response.StatusCode = 500;
+                try { context.Response.StatusCode = 500; } catch (Exception) { }
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using IXVEVO.ZENLELIX.InstanceUpdateCore;
+using Microsoft.Win32;
 using Xunit;
 
 namespace IXVEVO.ZENLELIX.Tests.Core
@@ -33,6 +34,21 @@ namespace IXVEVO.ZENLELIX.Tests.Core
                 Assert.Equal("InitializeComplete", events.Next());
                 Assert.Equal(CatalogType.local, events.Type);
                 Assert.Null(events.Product.PackageSize);
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckReportsAWebCatalogFailureWhenTheCatalogServiceDoesNotAnswer()
+        {
+            using (var web = new WebServiceRun())
+            {
+                using (var key = Registry.LocalMachine.CreateSubKey(@"Software\MellaDor\HPUWebServices"))
+                {
+                    key.SetValue("CatalogServiceURL", CatalogEvents.ClosedAddress() + "CatalogService.asmx");
+                }
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeWebCatalogFailure", events.Next());
             }
         }
 
