@@ -93,7 +93,7 @@ namespace Caliburn.Micro
                 {
                     if (e.PropertyName == property.Name)
                     {
-                        contentControl.Dispatcher.BeginInvoke(show);
+                        Execute.OnUIThread(show);
                     }
                 };
             }
