@@ -39,6 +39,21 @@ namespace IXVEVO.ZENLELIX.Tests
             return Path.Combine(Media.Repository, "tests", "Data", name);
         }
 
+        /// <summary>
+        /// The stand-in's data file, written into a folder of the temporary folder with its package
+        /// there, holding the given bytes: the data file's path.
+        /// </summary>
+        public static string DataWithPackage(string folderName, byte[] package)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), folderName);
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "installer.exe"), package);
+            var data = Path.Combine(folder, "catalog.xml");
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(Media.Repository, "stubs", "webservices", "catalog.xml"))
+                .Replace("../../media/installer.exe", Path.Combine(folder, "installer.exe")));
+            return data;
+        }
+
         /// <summary>The core composed after the services are set, its internet check on the stand-in.</summary>
         public CatalogEvents Compose()
         {

@@ -269,6 +269,15 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                                 DownloadPackageFailureEvent(s, new EventArgs<string>(e.Error.Message));
                             }
                         }
+                        else if (!m_catalog.IsInstallPackageValid)
+                        {
+                            // A file that is not the one the catalog names is removed, so it is never started.
+                            File.Delete(m_catalog.InstallPackagePath);
+                            if (DownloadPackageFailureEvent != null)
+                            {
+                                DownloadPackageFailureEvent(s, new EventArgs<string>("The downloaded package does not match the catalog's check sum!"));
+                            }
+                        }
                         else if (DownloadPackageCompleteEvent != null)
                         {
                             DownloadPackageCompleteEvent(s, e);
@@ -340,6 +349,10 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                             });
                         }
                         process.Start();
+                        if (!waitForInstallToComplete)
+                        {
+                            process.Dispose();
+                        }
 
                         if (StartInstallCompleteEvent != null)
                         {
@@ -384,7 +397,27 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         private void Do<T>(Action<T> action, T obj)
         {
             Action<T> callback = action;
-            callback.BeginInvoke(obj, null, callback);
+            // Do<T> runs InitializeSync: the call is ended on its thread, and an exception it threw
+            // is reported as a failure to initialize.
+            callback.BeginInvoke(obj, result =>
+            {
+                try
+                {
+                    callback.EndInvoke(result);
+                }
+                catch (Exception e)
+                {
+                    m_logger.ErrorException("InitializeSync exception", e);
+                    if (InitializeFailureEvent != null && !m_cancelInitializing)
+                    {
+                        InitializeFailureEvent(this, new EventArgs<ProductSupportInfo>(null));
+                    }
+                    if (m_cancelInitializing == true)
+                    {
+                        m_evtInternalInitializeCancelComplete.Set();
+                    }
+                }
+            }, callback);
         }
 
         private void Do<T, U>(Action<T, U> action, T obj, U obj2)
@@ -402,11 +435,11 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                 string url = InternetCheckAddress == null ? "http://www.connectivity-check.example" : InternetCheckAddress;
                 HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(url);
                 HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-                webResponse.Close();
                 if (HttpStatusCode.OK == webResponse.StatusCode)
                 {
                     connectionAvailable = true;
                 }
+                webResponse.Close();
             }
             catch (Exception e)
             {
@@ -453,9 +486,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             bool isWebCatalogNewer = false;
             if (localProductInfo.Name.Equals(webProductInfo.Name) && localProductInfo.InstanceId.Equals(webProductInfo.InstanceId))
             {
-                Version localVersion = new Version(localProductInfo.Version);
-                Version webVersion = new Version(webProductInfo.Version);
-                if (localVersion.CompareTo(webVersion) < 0)
+                Version localVersion;
+                Version webVersion;
+                // A web version that does not parse is never newer; any web version is newer than a
+                // local one that does not parse.
+                if (Version.TryParse(webProductInfo.Version, out webVersion) &&
+                    (!Version.TryParse(localProductInfo.Version, out localVersion) || localVersion.CompareTo(webVersion) < 0))
                 {
                     isWebCatalogNewer = true;
                 }

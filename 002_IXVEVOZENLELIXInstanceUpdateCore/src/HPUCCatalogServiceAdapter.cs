@@ -119,6 +119,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                     m_catalogService.Disposed += (s, e) => { evtDisposedComplete.Set(); };
                     m_catalogService.Dispose();
                     evtDisposedComplete.WaitOne(2000); // wait for up to 2 seconds
+                    evtDisposedComplete.Close();
                 }
             }
             catch (Exception e)

@@ -97,6 +97,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                     m_fileTransferService.Disposed += (s, e) => { evtDisposedComplete.Set(); };
                     m_fileTransferService.Dispose();
                     evtDisposedComplete.WaitOne(2000); // wait for up to 2 seconds
+                    evtDisposedComplete.Close();
                 }
             }
             catch (Exception e)

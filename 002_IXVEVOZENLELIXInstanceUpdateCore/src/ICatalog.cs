@@ -18,5 +18,10 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         {
             get;
         }
+
+        bool IsInstallPackageValid
+        {
+            get;
+        }
     }
 }

@@ -59,6 +59,14 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             get { return null; }
         }
 
+        /// <summary>
+        /// The media's own package is not downloaded, so it has nothing to be checked against.
+        /// </summary>
+        public bool IsInstallPackageValid
+        {
+            get { return true; }
+        }
+
         public void Dispose()
         {
         }

@@ -131,10 +131,13 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             // If a version is given and its newer than the current version return it
             if (productInfo != null && !String.IsNullOrEmpty(productInfo.Version))
             {
-                Version newVersionNumber = new Version(productInfo.Version);
-                Version oldVersionNumber = new Version(oldProductInfo.Version);
+                Version newVersionNumber;
+                Version oldVersionNumber;
 
-                if (newVersionNumber.CompareTo(oldVersionNumber) > 0)
+                // A version that does not parse is never newer; any version is newer than an old
+                // one that does not parse (or is missing).
+                if (Version.TryParse(productInfo.Version, out newVersionNumber) &&
+                    (!Version.TryParse(oldProductInfo.Version, out oldVersionNumber) || newVersionNumber.CompareTo(oldVersionNumber) > 0))
                 {
                     itIsNewer = true;
                 }
@@ -154,6 +157,18 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
 
                 // No new updates available
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// True unless a package was to be downloaded and the file at InstallPackagePath does not
+        /// have the MD5 check sum the catalog gives for it. A catalog without a check sum is trusted.
+        /// </summary>
+        public bool IsInstallPackageValid
+        {
+            get
+            {
+                return m_fileInfo == null || String.IsNullOrEmpty(m_fileInfo.FileCheckSum) || HasPackageAlreadyBeenDownloaded(m_fileInfo);
             }
         }
 

@@ -35,6 +35,13 @@ namespace IXVEVO.ZENLELIX.Tests.Core
                 Assert.Equal(CatalogType.local, events.Type);
                 Assert.Null(events.Product.PackageSize);
             }
+            using (var web = new WebServiceRun(WebServiceRun.TestData("malformed.xml")))
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                Assert.Equal(CatalogType.local, events.Type);
+            }
         }
 
         [Fact]
@@ -87,6 +94,16 @@ namespace IXVEVO.ZENLELIX.Tests.Core
                 Wait.Until(() => { lock (events.Progress) return events.Progress.Contains(100); }, "progress to the end");
                 Assert.Equal(File.ReadAllBytes(Media.Installer), File.ReadAllBytes(events.Manager.Catalog.InstallPackagePath));
             }
+            using (var web = new WebServiceRun(WebServiceRun.DataWithPackage("iu-changed-package", new byte[] { 1, 2, 3 })))
+            {
+                var events = web.Compose();
+                events.Manager.Initialize(false);
+                Assert.Equal("InitializeComplete", events.Next());
+                File.WriteAllBytes(Path.Combine(Path.GetDirectoryName(web.Server.DataFile), "installer.exe"), new byte[] { 3, 2, 1 });
+                events.Manager.DownloadPackage();
+                Assert.Equal("DownloadPackageFailure", events.Next());
+                Assert.False(File.Exists(events.Manager.Catalog.InstallPackagePath));
+            }
         }
 
         [Fact]
@@ -129,8 +146,13 @@ namespace IXVEVO.ZENLELIX.Tests.Core
         }
 
         [Fact]
-        public void InitializeFailsWhenNeitherCatalogKnowsTheProduct()
+        public void InitializeFailsWhenTheMediaConfigIsIncompleteOrNeitherCatalogKnowsTheProduct()
         {
+            File.WriteAllText(Media.InstallerConfig, File.ReadAllText(Media.InstallerConfig).Replace("<Models>", "<!--").Replace("</Models>", "-->"));
+            var local = new CatalogEvents();
+            local.Manager.Initialize(true);
+            Assert.Equal("InitializeFailure", local.Next());
+
             File.Delete(Media.InstallerConfig);
             using (var web = new WebServiceRun())
             {

@@ -16,13 +16,7 @@ namespace IXVEVO.ZENLELIX.Tests.Extension
         [Fact]
         public void UpdateCheckOffersTheNewerWebPackageWithItsVersionAndSize()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "iu-big-package");
-            Directory.CreateDirectory(folder);
-            File.WriteAllBytes(Path.Combine(folder, "installer.exe"), new byte[1572864]);
-            var data = Path.Combine(folder, "catalog.xml");
-            File.WriteAllText(data, File.ReadAllText(Path.Combine(Media.Repository, "stubs", "webservices", "catalog.xml"))
-                .Replace("../../media/installer.exe", Path.Combine(folder, "installer.exe")));
-            using (var web = new WebServiceRun(data))
+            using (var web = new WebServiceRun(WebServiceRun.DataWithPackage("iu-big-package", new byte[1572864])))
             {
                 var run = new ExtensionRun(web.Server.BaseUrl);
                 Assert.Equal("PrivacyPromptOverlayViewModel", run.Overlay);
