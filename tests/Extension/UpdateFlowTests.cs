@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using IXVEVO.ZENLELIX.InstanceUpdateCore;
 using IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels;
 using Xunit;
@@ -55,6 +56,13 @@ namespace IXVEVO.ZENLELIX.Tests.Extension
                 Assert.True(run.Installing.Wait(45000), "never installed");
                 Wait.Until(() => { lock (progress) return progress.Contains(100); }, "progress shown to the end");
                 Assert.Equal(File.ReadAllBytes(Media.Installer), File.ReadAllBytes(run.Manager.Catalog.InstallPackagePath));
+
+                var again = new ExtensionRun(web.Server.BaseUrl);
+                again.Screen<PrivacyPromptOverlayViewModel>().UserAgree();
+                Assert.True(again.Installing.Wait(45000), "never installed the downloaded package");
+                Thread.Sleep(1000); // what the catalog's thread does after starting the download
+                Assert.Equal("PrivacyPromptOverlayViewModel", again.Overlay);
+                Assert.False(again.Extension.IsOverlayViewVisible);
             }
         }
 

@@ -46,6 +46,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
             // otherwise.
             m_eventAggregator.Subscribe(this);
 			IsFailure = true;
+			IsFatalFailure = false;
         }
 		
 

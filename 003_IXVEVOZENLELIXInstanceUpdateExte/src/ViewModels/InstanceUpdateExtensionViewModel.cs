@@ -659,11 +659,11 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 EventArgs args)
         {
             Log.Info("Count: {0} ticks: {1}", m_tickerCount, m_ticks);
-            // Exits as soon as the installer is detected. The tick counting below still runs on
-            // this same tick.
+            // Exits as soon as the installer is detected, without counting this tick.
             if (IsInstallerRunning())
             {
                 ExitSuccessful();
+                return;
             }
 
             // This handler runs on a System.Timers.Timer thread-pool thread, not the UI thread.
@@ -864,16 +864,18 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 else
                 {
                     Log.Info("Local update package found so we'll use it");
-                    // A size of -1 stands for a package with no reported size. In this branch the
-                    // download starts at once, before UpdateFound runs below.
+                    // A size of -1 stands for a package with no reported size. The package is
+                    // already downloaded, so the download (which has nothing to fetch) and the
+                    // install start at once, and no update is offered.
                     size = -1;
                     IsOverlayViewVisible = false;
                     IsCurrentViewEnabled = true;
                     StartDownload();
+                    return;
                 }
                 
-                // Runs for both branches above, so the update-available overlay and the UpdateInfo
-                // message are always published for a web catalog.
+                // A package to download is offered with the update-available overlay and the
+                // UpdateInfo message.
                 UpdateFound(version, size);
             }
             else if (args.Value2 == CatalogType.local)

@@ -45,7 +45,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
 		}
 
 		/// <summary>
-		/// The package's size in MiB; -1 when it has no size.
+		/// The package's size in MiB.
 		/// </summary>
 		public double PackageSize
 		{
