@@ -13,6 +13,7 @@ using Caliburn.Micro.Recipes.Filters.Framework;
 
 namespace IXVEVO.ZENLELIX.Shell {
     public class UIShellBootstrapper : Bootstrapper<IShell> {
+        private static readonly Logger Log = NLog.LogManager.GetLogger("UIShellBootstrapper");
         private CompositionContainer m_container;
 
         static UIShellBootstrapper(){
@@ -23,8 +24,8 @@ namespace IXVEVO.ZENLELIX.Shell {
 
         /// <summary>
         /// Loads only files matching syvavex*.dll next to this assembly, by full path. A file that
-        /// fails to load throws into SelectAssemblies, which then returns an empty list and drops
-        /// the entry assembly as well.
+        /// fails to load throws into SelectAssemblies, which logs it and keeps the entry assembly
+        /// and the extensions loaded before that file.
         /// </summary>
         private IEnumerable<Assembly> GetExtensions() {
             List<Assembly> extensionList = new List<Assembly>();
@@ -40,10 +41,10 @@ namespace IXVEVO.ZENLELIX.Shell {
         }
 
         protected override IEnumerable<Assembly> SelectAssemblies() {
+            List<Assembly> assemblyList = new List<Assembly>();
             try {
                 //Application path startup location
                 //Returns (entry assembly) for this process, the first executable (exe) that is executed
-                List<Assembly> assemblyList = new List<Assembly>();
                 // The entry assembly goes first, so the shell's own exports are always part of the
                 // catalog.
                 assemblyList.Add(System.Reflection.Assembly.GetEntryAssembly());
@@ -53,9 +54,10 @@ namespace IXVEVO.ZENLELIX.Shell {
 
                 return assemblyList;
             }
-            catch (Exception) {
-                //no assemblies
-                return new List<Assembly>();
+            catch (Exception e) {
+                //no further extensions
+                Log.Error(e, "Could not load an extension assembly.");
+                return assemblyList;
             }
         }
 
@@ -84,6 +86,7 @@ namespace IXVEVO.ZENLELIX.Shell {
             }
             catch (System.Reflection.ReflectionTypeLoadException rtle) {
                 foreach(Exception e in rtle.LoaderExceptions) {
+                    Log.Error(e, "Could not load a type for composition.");
                 }
             }
         }

@@ -68,11 +68,9 @@ namespace IXVEVO.ZENLELIX.Shell.Framework {
 
                 // callback Evaluate recursive method
                 sequential.Completed += (s, e) => {
-                    if (!e.WasCancelled) {
-                        // Each finished conductor adds one level of recursion before the next
-                        // extension is checked.
-                        Evaluate(!e.WasCancelled);
-                    }
+                    // Each finished conductor adds one level of recursion before the next
+                    // extension is checked; a cancelled task ends the close with false.
+                    Evaluate(!e.WasCancelled);
                 };
 
                 //execute result

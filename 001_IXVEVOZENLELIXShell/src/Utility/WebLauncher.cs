@@ -33,12 +33,15 @@ namespace IXVEVO.ZENLELIX.Shell.Utility {
                 try {
                     Log.Info("attempting to use Process start on exporer ");
                     // As a fallback, the URL is passed to explorer as an argument.
-                    Process.Start(new ProcessStartInfo("explorer.exe", url));
+                    Process.Start(new ProcessStartInfo("explorer.exe", url))?.Dispose();
                 }
                 catch( Exception exc2 ) {
                     Log.Error(exc2);
                     return false;
                 }
+            }
+            finally {
+                p.Dispose();
             }
             // True means a process was started without an exception, not that the page opened.
             return true;
