@@ -17,10 +17,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         static readonly Logger m_logger = LogManager.GetLogger("InstanceUpdate.CatalogManager");
 
         private ICatalog m_catalog;
-        private ManualResetEvent m_evtInternalInitializeCancelComplete = new ManualResetEvent(false);
+        // Set at first and when initialize ends, reset when it starts: a cancel does not wait for
+        // an initialize that has ended or never ran.
+        private ManualResetEvent m_evtInternalInitializeCancelComplete = new ManualResetEvent(true);
         private WebClient m_webClient;
 
-        private bool m_cancelInitializing;
+        private volatile bool m_cancelInitializing;
 
         [field: ImportMany(typeof(ICatalog))]
         #pragma warning disable 0649 // object created through MEF
@@ -60,6 +62,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
 
         public void Initialize(bool useLocalPackage)
         {
+            m_evtInternalInitializeCancelComplete.Reset();
             Do<bool>(InitializeSync, useLocalPackage);
         }
 
@@ -397,8 +400,8 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         private void Do<T>(Action<T> action, T obj)
         {
             Action<T> callback = action;
-            // Do<T> runs InitializeSync: the call is ended on its thread, and an exception it threw
-            // is reported as a failure to initialize.
+            // Do<T> runs InitializeSync: the call is ended on its thread, an exception it threw
+            // is reported as a failure to initialize, and then its end is signalled.
             callback.BeginInvoke(obj, result =>
             {
                 try
@@ -412,11 +415,8 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                     {
                         InitializeFailureEvent(this, new EventArgs<ProductSupportInfo>(null));
                     }
-                    if (m_cancelInitializing == true)
-                    {
-                        m_evtInternalInitializeCancelComplete.Set();
-                    }
                 }
+                m_evtInternalInitializeCancelComplete.Set();
             }, callback);
         }
 
