@@ -471,13 +471,13 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             }
 
             // The web catalog is missing the product ID, so use the local catalog.
-            if (IsWebProductInfoValid(webProductInfo))
+            if (IsWebProductInfoInvalid(webProductInfo))
             {
                 return false;
             }
 
             // The local catalog is missing the product ID, so use the web catalog.
-            if (IsLocalProductInfoValid(localProductInfo))
+            if (IsLocalProductInfoInvalid(localProductInfo))
             {
                 return true;
             }
@@ -527,12 +527,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             return true;
         }
 
-        private bool IsWebProductInfoValid(ProductSupportInfo webProductInfo)
+        private bool IsWebProductInfoInvalid(ProductSupportInfo webProductInfo)
         {
             return webProductInfo == null || String.IsNullOrEmpty(webProductInfo.Name) || String.IsNullOrEmpty(webProductInfo.InstanceId);
         }
 
-        private bool IsLocalProductInfoValid(ProductSupportInfo localProductInfo)
+        private bool IsLocalProductInfoInvalid(ProductSupportInfo localProductInfo)
         {
             return localProductInfo == null || String.IsNullOrEmpty(localProductInfo.Name) || String.IsNullOrEmpty(localProductInfo.InstanceId);
         }

@@ -43,7 +43,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             get;
         }
 
-        string GetWoobieUrl
+        string WoobeUrl
         {
             get;
         }

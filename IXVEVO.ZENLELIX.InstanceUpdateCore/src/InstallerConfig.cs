@@ -159,7 +159,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
             }
         }
 
-        public string GetWoobieUrl 
+        public string WoobeUrl
         {
             get
             {

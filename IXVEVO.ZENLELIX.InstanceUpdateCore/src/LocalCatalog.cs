@@ -40,7 +40,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                     Version = m_installerConfig.InstanceVersion,
                     Date = date,
                     ModelNames = m_installerConfig.ModelNameList,
-                    WoobeLaunchUrl = m_installerConfig.GetWoobieUrl
+                    WoobeLaunchUrl = m_installerConfig.WoobeUrl
                 };
             }
         }

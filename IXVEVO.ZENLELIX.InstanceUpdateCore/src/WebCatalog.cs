@@ -202,20 +202,20 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         {
             string output = null;
 
-            string XmlParser = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789abcdefghijklmnopqrstuvwxyz!.";
-            char[] dest2 = ruleScript.ToCharArray();
+            string ruleAlphabet = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789abcdefghijklmnopqrstuvwxyz!.";
+            char[] ruleScriptChars = ruleScript.ToCharArray();
             
             for (int i = 0; i < ruleScript.Length; i += 4)
             {
-                int par = XmlParser.IndexOf(dest2[i]) << 2;
-                par = par | ((XmlParser.IndexOf(dest2[i + 1]) & 48) >> 4);
-                output = (output + ((char)par));
-                par = (XmlParser.IndexOf(dest2[i + 1]) & 15) << 4;
-                par = par | ((XmlParser.IndexOf(dest2[i + 2]) & 60) >> 2);
-                output = (output + ((char)par));
-                par = (XmlParser.IndexOf(dest2[i + 2]) & 3) << 6;
-                par = par | (XmlParser.IndexOf(dest2[i + 3]));
-                output = (output + ((char)par));
+                int decoded = ruleAlphabet.IndexOf(ruleScriptChars[i]) << 2;
+                decoded = decoded | ((ruleAlphabet.IndexOf(ruleScriptChars[i + 1]) & 48) >> 4);
+                output = (output + ((char)decoded));
+                decoded = (ruleAlphabet.IndexOf(ruleScriptChars[i + 1]) & 15) << 4;
+                decoded = decoded | ((ruleAlphabet.IndexOf(ruleScriptChars[i + 2]) & 60) >> 2);
+                output = (output + ((char)decoded));
+                decoded = (ruleAlphabet.IndexOf(ruleScriptChars[i + 2]) & 3) << 6;
+                decoded = decoded | (ruleAlphabet.IndexOf(ruleScriptChars[i + 3]));
+                output = (output + ((char)decoded));
             }
 
             return output;

@@ -22,7 +22,7 @@ namespace IXVEVO.ZENLELIX.Tests.Core
             Assert.Equal("1.0.0.0", config.InstanceVersion);
             Assert.Equal("2026-01-15", config.InstanceDateCode);
             Assert.Equal(new[] { "Sample Printer 100" }, config.ModelNameList);
-            Assert.Equal("http://welcome.example/setup", config.GetWoobieUrl);
+            Assert.Equal("http://welcome.example/setup", config.WoobeUrl);
 
             File.Delete(Media.InstallerConfig);
             var missing = new CatalogEvents().Container.GetExportedValue<IInstallerConfig>();
@@ -30,7 +30,7 @@ namespace IXVEVO.ZENLELIX.Tests.Core
             Assert.Null(missing.InstallerConfigXml);
             Assert.Null(missing.ProductName);
             Assert.Null(missing.ModelNameList);
-            Assert.Null(missing.GetWoobieUrl);
+            Assert.Null(missing.WoobeUrl);
         }
 
         [Fact]
