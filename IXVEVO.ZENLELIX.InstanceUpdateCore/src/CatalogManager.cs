@@ -393,20 +393,18 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
 
         private void Do(Action action)
         {
-            Action callback = action;
-            callback.BeginInvoke(null, callback);
+            action.BeginInvoke(null, action);
         }
 
         private void Do<T>(Action<T> action, T obj)
         {
-            Action<T> callback = action;
             // Do<T> runs InitializeSync: the call is ended on its thread, an exception it threw
             // is reported as a failure to initialize, and then its end is signalled.
-            callback.BeginInvoke(obj, result =>
+            action.BeginInvoke(obj, result =>
             {
                 try
                 {
-                    callback.EndInvoke(result);
+                    action.EndInvoke(result);
                 }
                 catch (Exception e)
                 {
@@ -417,13 +415,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                     }
                 }
                 m_evtInternalInitializeCancelComplete.Set();
-            }, callback);
+            }, action);
         }
 
         private void Do<T, U>(Action<T, U> action, T obj, U obj2)
         {
-            Action<T, U> callback = action;
-            callback.BeginInvoke(obj, obj2, null, callback);
+            action.BeginInvoke(obj, obj2, null, action);
         }
 
         // Test to see if a connection is available to the default website to see if an Internet connection is available.

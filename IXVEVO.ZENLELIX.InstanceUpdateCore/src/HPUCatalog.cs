@@ -111,7 +111,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
         public List<CatalogFileInfo> GetPackageFiles(Package hpuPackage)
         {
             m_logger.Info("GetPackageFiles(), Retrieving package file URLs");
-            System.Collections.Generic.List<CatalogFileInfo> urlList = new List<CatalogFileInfo>();
+            List<CatalogFileInfo> urlList = new List<CatalogFileInfo>();
 
             // get language, OS and country codes
             SystemIdType systemIdType = GetSystemIdType(Language, Country, OS);

@@ -50,8 +50,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                 {
                     m_logger.Info("InstallerConfig.xml was found at: {0}.", InstallerConfigPath);
 
-                    System.Type installerConfigType = typeof (InstallerConfigXML);
-                    XmlSerializer installerConfigXmlSerializer = new XmlSerializer(installerConfigType);
+                    XmlSerializer installerConfigXmlSerializer = new XmlSerializer(typeof(InstallerConfigXML));
 
                     using (System.IO.FileStream fileStream = File.OpenRead(InstallerConfigPath))
                     {

@@ -186,9 +186,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
                 }
 
                 // Note also that extensions for installs are silly, unless the exe creator really messed up...
-                string packagePath = Path.Combine(productTempFolder, "installer.exe");
-                
-                return packagePath;
+                return Path.Combine(productTempFolder, "installer.exe");
             }
         }
         #endregion
@@ -279,8 +277,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateCore
 
                 // Since its XML use the built in parser to take out a class/structure copy so we can verify some elements
                 // in code instead of Xpath XML schema records
-                Type type = typeof(WebInstallUpdate);
-                XmlSerializer deserializer = new XmlSerializer(type);
+                XmlSerializer deserializer = new XmlSerializer(typeof(WebInstallUpdate));
 
                 using (XmlReader ruleScriptReader = XmlReader.Create(memRuleScriptStream, readerSettings))
                 {
