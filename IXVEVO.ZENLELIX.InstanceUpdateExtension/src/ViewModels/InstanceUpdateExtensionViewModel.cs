@@ -34,7 +34,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         /// <summary>
         /// Defines the timer
         /// </summary>
-        private System.Timers.Timer aTimer = new System.Timers.Timer();
+        private System.Timers.Timer m_timer = new System.Timers.Timer();
         /// <summary>
         /// Defines the _launchingWoobeUrl
         /// </summary>
@@ -63,9 +63,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         private string m_eventName;
 
         /// <summary>
-        /// Defines the m_extensionExtensionActivityMessage
+        /// Defines the m_extensionActivityMessage
         /// </summary>
-        private ExtensionActivityMessage m_extensionExtensionActivityMessage;
+        private ExtensionActivityMessage m_extensionActivityMessage;
 
         /// <summary>
         /// Defines the m_InstanceUpdateExtensionScreens
@@ -310,7 +310,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
 
             m_eventAggregator.Subscribe(this);
 
-            // Registers the string table before any screen asks for strStitle-style resources such
+            // Registers the string table before any screen asks for strTitle-style resources such
             // as the default title.
             ResourceManagerService.RegisterManager(
                 "InstanceUpdateExtensionStrings",
@@ -325,9 +325,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 {
                     Items.Add(view.Value);
                     // Screens points at the conductor's own Items collection, so the two always
-                    // hold the same screens. The cast works because Caliburn.Micro's
-                    // BindableCollection derives from ObservableCollection.
-                    Screens = (ObservableCollection<IExtensionScreen>)Items;
+                    // hold the same screens: Caliburn.Micro's BindableCollection derives from
+                    // ObservableCollection.
+                    Screens = Items;
                 }
             }
         }
@@ -445,8 +445,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
             IsDownloadingUpdate = false;
             CurrentView = Items.FirstOrDefault(s => s.DisplayName.Equals("InstallSoftwareViewModel"));
             // The command line is built just before StartInstall, from the current arguments.
-            string cmdLine = SetupAppRunOnce();
-            m_catalogManager.StartInstall(false, cmdLine);
+            m_catalogManager.StartInstall(false, SetupAppRunOnce());
         }
 
         /// <summary>
@@ -618,12 +617,12 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         private void ExitSuccessful()
         {
             Log.Info("ExitSuccessful");
-            if (aTimer != null)
+            if (m_timer != null)
             {
                 // Resets both counters so a later call to Timer starts counting from zero.
                 m_tickerCount = 0;
                 m_ticks = 0;
-                aTimer.Stop();
+                m_timer.Stop();
             }
             // Set before the exit is published, so late download or catalog results return early.
             IsUserExiting = true;
@@ -644,9 +643,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
             Log.Info("Setting timer for Ticktime: {0} and Tickcount: {1}", tickTime, tickCount);
             m_ticks = tickCount;
             // Every call to Timer adds this handler to the Elapsed event once more.
-            aTimer.Elapsed += TimerEventHandler;
-            aTimer.Interval = tickTime;
-            aTimer.Enabled = true;
+            m_timer.Elapsed += TimerEventHandler;
+            m_timer.Interval = tickTime;
+            m_timer.Enabled = true;
         }
 
         /// <summary>
@@ -792,8 +791,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         {
             if (args != null)
             {
-                // CurrentStep is truncated to an int, for example 42.9 becomes 42.
-                Progress = (int)args.Value.CurrentStep;
+                Progress = args.Value.CurrentStep;
             }
             else
             {
@@ -992,7 +990,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
         /// <returns>The <see cref="bool"/></returns>
         private bool IsInstallerRunning()
         {
-            EventWaitHandle evntwaitHandle = null;
+            EventWaitHandle eventWaitHandle = null;
             // Starts as true, so any outcome other than "not found" counts as the installer
             // running.
             bool result = true;
@@ -1001,7 +999,7 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 Log.Info("Checking for event: {0}", m_eventName);
                 // OpenExisting only succeeds if the installer has already created the named event.
                 // Here the handle is only used as a test for existence and is closed right away.
-                evntwaitHandle = EventWaitHandle.OpenExisting(m_eventName);
+                eventWaitHandle = EventWaitHandle.OpenExisting(m_eventName);
             }
             catch (WaitHandleCannotBeOpenedException)
             {
@@ -1016,9 +1014,9 @@ namespace IXVEVO.ZENLELIX.InstanceUpdateExtension.ViewModels
                 Log.Info("Unauthorized access: {0}", e.Message);
             }
 
-            if (evntwaitHandle != null)
+            if (eventWaitHandle != null)
             {
-                evntwaitHandle.Close();
+                eventWaitHandle.Close();
             }
             return result;
         }
