@@ -75,13 +75,13 @@ namespace IXVEVO.ZENLELIX.Shell {
                 mutex = new Mutex( true, MUTEX_NAME, out createdMutex);
             }
             catch( Exception ex ) {
-                Log.Info( "Exception in ApplicationMutex:IsAvailabe()" + ex.Message.ToString() );
+                Log.Info( "Exception in ApplicationMutex:IsAvailable()" + ex.Message );
                 if( mutex != null ) {
                     try {
                         mutex.ReleaseMutex();
                     }
                     catch {
-                        Log.Info( "Exception in ApplicationMutex:IsAvailabe()" + ex.Message.ToString() );
+                        Log.Info( "Exception in ApplicationMutex:IsAvailable()" + ex.Message );
                     }
                 }
             }

@@ -47,7 +47,7 @@ namespace IXVEVO.ZENLELIX.Shell {
                 //Returns (entry assembly) for this process, the first executable (exe) that is executed
                 // The entry assembly goes first, so the shell's own exports are always part of the
                 // catalog.
-                assemblyList.Add(System.Reflection.Assembly.GetEntryAssembly());
+                assemblyList.Add(Assembly.GetEntryAssembly());
 
                 //add assemblies to list
                 assemblyList.AddRange(GetExtensions());
@@ -84,7 +84,7 @@ namespace IXVEVO.ZENLELIX.Shell {
                 //compose the batch into the container
                 m_container.Compose(batch);
             }
-            catch (System.Reflection.ReflectionTypeLoadException rtle) {
+            catch (ReflectionTypeLoadException rtle) {
                 foreach(Exception e in rtle.LoaderExceptions) {
                     Log.Error(e, "Could not load a type for composition.");
                 }
@@ -115,8 +115,7 @@ namespace IXVEVO.ZENLELIX.Shell {
         /// </summary>
         protected override IEnumerable<object> GetAllInstances(Type serviceType) {
             //get exported values
-            var allInstances = m_container.GetExportedValues<object>(AttributedModelServices.GetContractName(serviceType));
-            return allInstances;
+            return m_container.GetExportedValues<object>(AttributedModelServices.GetContractName(serviceType));
         }
 
         protected override void BuildUp(Object instance) {

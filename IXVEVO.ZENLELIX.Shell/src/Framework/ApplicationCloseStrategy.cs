@@ -57,7 +57,7 @@ namespace IXVEVO.ZENLELIX.Shell.Framework {
             if (conductor != null) {
                 //test each child that implements IHaveShutdownTask interface at this level.
                 //null tasks are skipped
-                var shutDownTasks = ((IParent)conductor)
+                var shutDownTasks = conductor
                     .GetChildren()
                     .OfType<IHaveShutdownTask>()
                     .Select(x => x.GetShutdownTask()) //task

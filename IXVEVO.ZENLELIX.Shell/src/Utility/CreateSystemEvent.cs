@@ -53,8 +53,7 @@ namespace IXVEVO.ZENLELIX.Shell.Utility {
         }
 
         public String GetEvent() {
-            String eventName = ConfigurationManager.AppSettings["event"];
-            return eventName;
+            return ConfigurationManager.AppSettings["event"];
         }
 
         private void CreateEvent(String eventName) {

@@ -12,7 +12,7 @@ namespace IXVEVO.ZENLELIX.Shell.Utility {
         #region File and Directory constants
 
         private const String DefaultFileName = "InstallerConfig.xml";
-        private const string InstallerConfigCmdline = "InstallerConfigFileName";
+        private const string InstallerConfigFileNameSetting = "InstallerConfigFileName";
         #endregion
 
         #region CTOR
@@ -36,8 +36,7 @@ namespace IXVEVO.ZENLELIX.Shell.Utility {
         }
 
         public String GetInstallConfigFileName() {
-            String InstallConfigFile = ConfigurationManager.AppSettings[InstallerConfigCmdline];
-            return InstallConfigFile;
+            return ConfigurationManager.AppSettings[InstallerConfigFileNameSetting];
         }
 
         /// <summary>
